@@ -1,0 +1,5 @@
+public class CompletionDetails
+{
+	public float CompletionTime;
+	public LevelType Level;
+}

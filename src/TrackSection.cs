@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class TrackSection : MonoBehaviour {
+    public GameObject Marker;
+    public int SectionDirection;
+    public int Sign;
+}
