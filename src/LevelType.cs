@@ -1,0 +1,7 @@
+public enum LevelType
+{
+	Training,
+	Easy,
+	Medium,
+	Hard
+}

@@ -1,0 +1,6 @@
+public enum SurfaceType
+{
+	Normal,
+	Mud,
+	Ice
+}

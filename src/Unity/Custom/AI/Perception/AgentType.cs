@@ -1,0 +1,8 @@
+namespace Unity.Custom.AI.Perception
+{
+	public enum AgentType
+	{
+		PLAYER,
+		ENEMY
+	}
+}

@@ -1,0 +1,9 @@
+namespace Unity.Custom.General
+{
+	public enum QualityManagerLevels
+	{
+		Low,
+		Mid,
+		Hi
+	}
+}

@@ -1,0 +1,52 @@
+// Stand-in for the game engine's social API (UnityEngine.Social and UnityEngine.SocialPlatforms):
+// its calls go to the platform that was made active, as the engine's do.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
+	}
+
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+		void ReportProgress(string achievementID, double progress, Action<bool> callback);
+		void ReportScore(long score, string board, Action<bool> callback);
+		void ShowAchievementsUI();
+		void ShowLeaderboardUI();
+	}
+}
+
+namespace UnityEngine
+{
+	public static class Social
+	{
+		public static ISocialPlatform Active;
+
+		public static ILocalUser localUser { get { return Active.localUser; } }
+
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			Active.ReportProgress(achievementID, progress, callback);
+		}
+
+		public static void ReportScore(long score, string board, Action<bool> callback)
+		{
+			Active.ReportScore(score, board, callback);
+		}
+
+		public static void ShowAchievementsUI()
+		{
+			Active.ShowAchievementsUI();
+		}
+
+		public static void ShowLeaderboardUI()
+		{
+			Active.ShowLeaderboardUI();
+		}
+	}
+}
