@@ -19,7 +19,7 @@ public class DelayLoad : MonoBehaviour {
 		if (!waitFinished)
 		{
 		     timePassed += Time.deltaTime;
-		     if (timePassed > 2.0f)
+		     if (timePassed > DelayTime)
 			 {
 				waitFinished = true;
 			 }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -56,6 +57,14 @@ namespace UnityEngine
 		{
 			T component = new T();
 			component.gameObject = this;
+			// As the engine's serialiser does, lists and arrays set in no inspector start empty.
+			foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				Type type = f.FieldType;
+				if (f.GetValue(component) != null) continue;
+				if (type.IsArray) f.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(component, Activator.CreateInstance(type));
+			}
 			components.Add(component);
 			Engine.Call(component, "Awake", null);
 			return component;
