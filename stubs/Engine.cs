@@ -3,7 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
+
+[assembly: InternalsVisibleTo("Tests")]
 
 namespace UnityEngine
 {
