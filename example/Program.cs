@@ -8,19 +8,17 @@ using UnityEngine;
 /// </summary>
 class Program
 {
-	static T Add<T>(string name) where T : MonoBehaviour, new()
+	static T Add<T>(string name) where T : Component, new()
 	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<AudioSource>();
-		return go.AddComponent<T>();
+		return new GameObject(name).AddComponent<T>();
 	}
 
 	static void Main()
 	{
 		Add<StartGame>("Start").Delay = 2;
-		Add<Music>("Music");
-		Add<Sfx>("Sfx");
-		Add<NitroManager>("Nitro");
+		Add<AudioSource>("Music").gameObject.AddComponent<Music>();
+		Add<AudioSource>("Sfx").gameObject.AddComponent<Sfx>();
+		Add<AudioSource>("Nitro").gameObject.AddComponent<NitroManager>();
 		SurfaceManager surfaces = Add<SurfaceManager>("Surfaces");
 		foreach (SurfaceType surface in Enum.GetValues(typeof(SurfaceType)))
 		{
