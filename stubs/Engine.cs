@@ -24,10 +24,10 @@ namespace UnityEngine
 		public static void Frame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
-			Run(null);
-			Run("FixedUpdate");
+			RunScripts(null);
+			RunScripts("FixedUpdate");
 			Step(deltaTime);
-			Run("Update");
+			RunScripts("Update");
 			EndFrame();
 		}
 
@@ -56,7 +56,7 @@ namespace UnityEngine
 			Time.deltaTime = 0;
 		}
 
-		static void Run(string method)
+		static void RunScripts(string method)
 		{
 			foreach (GameObject go in objects.ToArray())
 			{
