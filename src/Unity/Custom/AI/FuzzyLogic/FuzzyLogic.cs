@@ -56,7 +56,7 @@ namespace Unity.Custom.AI.FuzzyLogic
 		{
 			float result= 0;
 			
-			if(value <= min || value >= max)
+			if(value <= min || value > max)
 			{
 				result= 0;
 			}
@@ -81,7 +81,7 @@ namespace Unity.Custom.AI.FuzzyLogic
 		{
 			float result= 0;
 			
-			if(value <= min1 || value >= max2)
+			if(value <= min1 || value > max2)
 			{
 				result= 0;
 			}
