@@ -51,7 +51,9 @@ namespace UnityEngine
 			Input.gyro = new Gyroscope();
 			Input.touches = new Touch[0];
 			Input.mouseButtons = new bool[3];
+			Input.lastMouseButtons = new bool[3];
 			Input.buttons.Clear();
+			Input.lastButtons.Clear();
 			Input.axes.Clear();
 			Time.deltaTime = 0;
 		}
@@ -63,7 +65,7 @@ namespace UnityEngine
 				foreach (Component c in go.components.ToArray())
 				{
 					MonoBehaviour script = c as MonoBehaviour;
-					if (script == null || !go.activeSelf || !script.enabled || !objects.Contains(go)) continue;
+					if (script == null || !go.activeSelf || !script.enabled) continue;
 					if (!script.started)
 					{
 						script.started = true;
