@@ -186,14 +186,15 @@ public class Global
 			if (File.Exists(PlayerDataFilename))
 			{
 				XmlSerializer ser = new XmlSerializer(typeof(PersistentPlayerData));
-				TextReader tr = new StreamReader(PlayerDataFilename);
-				XmlReaderSettings settings = new XmlReaderSettings();
-				settings.ProhibitDtd = true;
-				settings.XmlResolver = null;
-				XmlReader xr = XmlReader.Create(tr, settings);
-				 
-				savedData = (PersistentPlayerData)ser.Deserialize(xr);
-				tr.Close();
+				using (TextReader tr = new StreamReader(PlayerDataFilename))
+				{
+					XmlReaderSettings settings = new XmlReaderSettings();
+					settings.ProhibitDtd = true;
+					settings.XmlResolver = null;
+					XmlReader xr = XmlReader.Create(tr, settings);
+					 
+					savedData = (PersistentPlayerData)ser.Deserialize(xr);
+				}
 			}
 			else
 			{

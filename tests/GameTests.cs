@@ -29,6 +29,8 @@ public class GameTests
 		Global.StartApplication();
 		Assert.Equal(1, Global.PlayerData.TimesPlayed);
 		Assert.Equal(5, Global.PlayerData.Nitros);
+		Assert.Contains("<TimesPlayed>1</TimesPlayed>", File.ReadAllText(Global.PlayerDataFilename));
+		Assert.DoesNotContain("IOException", log.ToString());
 	}
 
 	[Fact]

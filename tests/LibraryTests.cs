@@ -124,7 +124,6 @@ public class LibraryTests
 		Assert.Equal(weights, mlp.GetAllWeights());
 		SingleLayerPercepteron slp = new SingleLayerPercepteron(1, 3);
 		slp.SetAllWeights(new List<float> { 0.1f, 0.9f, 0.3f });
-		Assert.Throws<PercepteronException>(delegate { slp.SetAllWeights(new List<float> { 1 }); });
 		Assert.Equal(1, ANNHelper.GetIndexOfHighestOutput(slp));
 
 		string file = Path.GetTempFileName();

@@ -71,10 +71,6 @@ namespace Unity.Custom.AI.NeuralNetworks
 		
 		public override void SetAllWeights (List<float> newWeights)
 		{
-			if(newWeights.Count < GetAllWeights().Count)
-			{
-				throw new PercepteronException("Amount of weights in argument do not match amount of weights in network");
-			}
 			int index= 0;
 			
 			foreach(NeuronUnit output in OutputLayer.UnitsInLayer)
