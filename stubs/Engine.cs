@@ -16,10 +16,13 @@ namespace UnityEngine
 		internal static List<Object> destroyed = new List<Object>();
 		private static HashSet<KeyValuePair<Rigidbody, BoxCollider>> inside = new HashSet<KeyValuePair<Rigidbody, BoxCollider>>();
 		private static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		// Answers that plug-ins give on the main thread after the call that asked for them returned.
+		internal static List<Action> later = new List<Action>();
 
 		/// <summary>
 		/// One frame: Start on scripts not yet started, FixedUpdate, the physics step, Update, then
-		/// what was destroyed or loaded during the frame. Only active objects' enabled scripts run.
+		/// what was destroyed or loaded during the frame, then plug-ins' answers. Only active objects'
+		/// enabled scripts run.
 		/// </summary>
 		public static void Frame(float deltaTime)
 		{
@@ -45,6 +48,7 @@ namespace UnityEngine
 			objects.Clear();
 			destroyed.Clear();
 			inside.Clear();
+			later.Clear();
 			Application.loadedLevel = 0;
 			Application.levelToLoad = -1;
 			Input.acceleration = Vector3.zero;
@@ -130,6 +134,9 @@ namespace UnityEngine
 			inside.RemoveWhere(p => !objects.Contains(p.Key.gameObject) || !objects.Contains(p.Value.gameObject));
 			Input.lastMouseButtons = (bool[])Input.mouseButtons.Clone();
 			Input.lastButtons = new List<string>(Input.buttons);
+			Action[] answers = later.ToArray();
+			later.Clear();
+			foreach (Action answer in answers) answer();
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Play Games plug-in (GooglePlayGames.PlayGamesPlatform): no service is reached.
 // Sign-in succeeds; achievement progress and leaderboard scores are kept in memory and written to
-// the log, and the Show calls list them on the log.
+// the log, and the Show calls list them on the log. As the plug-in does, each call answers its callback
+// later, here at the end of the frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,7 +28,7 @@ namespace GooglePlayGames
 		{
 			signedIn = true;
 			Debug.Log("Play Games: signed in");
-			callback(true);
+			Engine.later.Add(delegate { callback(true); });
 		}
 
 		public void SignOut()
@@ -43,7 +44,8 @@ namespace GooglePlayGames
 				Achievements[achievementID] = progress;
 				Debug.Log("Play Games: achievement " + achievementID + " at " + progress);
 			}
-			callback(signedIn);
+			bool success = signedIn;
+			Engine.later.Add(delegate { callback(success); });
 		}
 
 		public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
@@ -61,7 +63,8 @@ namespace GooglePlayGames
 				Scores[board] = score;
 				Debug.Log("Play Games: score " + score + " on " + board);
 			}
-			callback(signedIn);
+			bool success = signedIn;
+			Engine.later.Add(delegate { callback(success); });
 		}
 
 		public void ShowAchievementsUI()

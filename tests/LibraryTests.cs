@@ -85,6 +85,19 @@ public class LibraryTests
 		PatternSet and = new PatternSet();
 		and.LoadPatternSet(file);
 		Assert.Equal(4, and.Patterns.Count);
+		File.WriteAllText(file, "0.5,1.25=0.75\n");
+		System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		PatternSet decimals = new PatternSet();
+		try
+		{
+			decimals.LoadPatternSet(file);
+		}
+		finally
+		{
+			System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+		}
+		Assert.Equal(new float[] { 0.5f, 1.25f, 0.75f }, new float[] { decimals.Patterns[0].Input[0], decimals.Patterns[0].Input[1], decimals.Patterns[0].Output[0] });
 		NeuronUnit.ActivationFunction = NeuronUnit.ACTIVATION_MCP;
 		NeuronUnit.Threshold = 1.5f;
 		try
@@ -125,6 +138,18 @@ public class LibraryTests
 		SingleLayerPercepteron slp = new SingleLayerPercepteron(1, 3);
 		slp.SetAllWeights(new List<float> { 0.1f, 0.9f, 0.3f });
 		Assert.Equal(1, ANNHelper.GetIndexOfHighestOutput(slp));
+		NeuronUnit.ActivationFunction = NeuronUnit.ACTIVATION_NONE;
+		try
+		{
+			SingleLayerPercepteron below = new SingleLayerPercepteron(1, 3);
+			below.SetAllWeights(new List<float> { -0.5f, -0.1f, -0.9f });
+			below.SetInputValues(new float[] { 1 });
+			Assert.Equal(1, ANNHelper.GetIndexOfHighestOutput(below));
+		}
+		finally
+		{
+			NeuronUnit.ActivationFunction = NeuronUnit.ACTIVATION_STIGMOID;
+		}
 
 		string file = Path.GetTempFileName();
 		ANNHelper.SaveMLP(mlp, file);
@@ -283,6 +308,8 @@ public class LibraryTests
 		Assert.Equal(Mathf.PI / 2, Helper.CalculateRotationFromDirectionVector(direction), 4);
 		Assert.Equal(-Mathf.PI / 2, Helper.WrapAngle(3 * Mathf.PI / 2), 4);
 		Assert.Equal(Mathf.PI / 2, Helper.WrapAngle(-3 * Mathf.PI / 2), 4);
+		Assert.Equal(4 - 2 * Mathf.PI, Helper.WrapRadians(4), 4);
+		Assert.Equal(2 * Mathf.PI - 4, Helper.WrapRadians(-4), 4);
 		Assert.Equal(Mathf.PI / 2, Helper.ConvertToRadians(90), 4);
 		Assert.Equal(180, Helper.ConvertToDegrees(Math.PI), 3);
 		HashSet<int> drawn = new HashSet<int>();
@@ -351,11 +378,15 @@ public class LibraryTests
 	public void PlayGamesSignsInUnlocksAchievementsPostsScoresAndSignsOut()
 	{
 		StringWriter log = Setup.Fresh();
-		Assert.True(GoogleServices.Start());
-		Assert.True(GoogleServices.UnlockAchievment("first race"));
-		Assert.True(GoogleServices.UnlockIncrementalAchievment("laps", 2));
-		Assert.True(GoogleServices.UnlockIncrementalAchievment("laps", 3));
-		Assert.True(GoogleServices.LogScore("best", 1200));
+		List<bool> answers = new List<bool>();
+		Action<bool> answer = delegate(bool success) { answers.Add(success); };
+		GoogleServices.Start(answer);
+		GoogleServices.UnlockAchievment("first race", answer);
+		GoogleServices.UnlockIncrementalAchievment("laps", 2, answer);
+		GoogleServices.UnlockIncrementalAchievment("laps", 3, answer);
+		GoogleServices.LogScore("best", 1200, answer);
+		Engine.Frame(0.02f);
+		Assert.Equal(new bool[] { true, true, true, true, true }, answers);
 		Assert.Equal(100, PlayGamesPlatform.Instance.Achievements["first race"]);
 		Assert.Equal(5, PlayGamesPlatform.Instance.Achievements["laps"]);
 		Assert.Equal(1200, PlayGamesPlatform.Instance.Scores["best"]);
@@ -365,6 +396,8 @@ public class LibraryTests
 		Assert.Contains("leaderboard best best 1200", log.ToString());
 		GoogleServices.End();
 		Assert.False(Social.localUser.authenticated);
-		Assert.False(GoogleServices.UnlockAchievment("after"));
+		GoogleServices.UnlockAchievment("after", answer);
+		Engine.Frame(0.02f);
+		Assert.False(answers[5]);
 	}
 }

@@ -138,12 +138,10 @@ namespace Unity.Custom.General
 			if(result > System.Math.PI)
 			{
 				result-=2*Mathf.PI;
-				result=0-result;
 			}
 			if(result<-System.Math.PI)
 			{
 				result+=2*Mathf.PI;
-				result=0-result;
 			}
 			return result;
 		}

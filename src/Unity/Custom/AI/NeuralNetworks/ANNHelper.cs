@@ -16,7 +16,7 @@ namespace Unity.Custom.AI.NeuralNetworks
 		{
 			int indexOfHighest;
 			
-			float highestActivation= 0;
+			float highestActivation= float.NegativeInfinity;
 			
 			List<int> indexes= new List<int>();
 			

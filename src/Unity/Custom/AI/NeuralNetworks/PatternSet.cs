@@ -27,27 +27,28 @@ namespace Unity.Custom.AI.NeuralNetworks
 			{				
 				patternList.Clear();
 				
-				FileStream fs= new FileStream(filename, FileMode.Open);				
-				StreamReader sr= new StreamReader(fs);
-				
-				string linebuffer= sr.ReadLine();
-				
-				while(linebuffer != null)
+				using (FileStream fs= new FileStream(filename, FileMode.Open))				
+				using (StreamReader sr= new StreamReader(fs))
 				{
-					if(!linebuffer.Equals(string.Empty))
-					{					
-						if(!linebuffer[0].Equals('/'))
-						{						
-							patternList.Add(ExtractPattern(linebuffer));
+					string linebuffer= sr.ReadLine();
+					
+					while(linebuffer != null)
+					{
+						if(!linebuffer.Equals(string.Empty))
+						{					
+							if(!linebuffer[0].Equals('/'))
+							{						
+								patternList.Add(ExtractPattern(linebuffer));
+							}
 						}
+						
+						linebuffer= sr.ReadLine();
+						
 					}
 					
-					linebuffer= sr.ReadLine();
-					
+					sr.Close();
+					fs.Close();
 				}
-				
-				sr.Close();
-				fs.Close();
 			}
 		}
 		
@@ -70,12 +71,12 @@ namespace Unity.Custom.AI.NeuralNetworks
 			
 			foreach(String s in inputs)
 			{
-				p.AddToInput(float.Parse(s));
+				p.AddToInput(float.Parse(s, System.Globalization.CultureInfo.InvariantCulture));
 			}
 			
 			foreach(String s in outputs)
 			{
-				p.AddToOutput(float.Parse(s));
+				p.AddToOutput(float.Parse(s, System.Globalization.CultureInfo.InvariantCulture));
 			}
 			
 			return p;

@@ -105,6 +105,11 @@ namespace Unity.Custom.AI.Perception
 			else
 			{
 				activeStims.Add(newStim);	
+				
+				if(newStim.Type == StimType.VISUAL_AGENT_LOCATION)
+				{
+					CheckMovement(newStim);
+				}
 			}
 		}
 		
