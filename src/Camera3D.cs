@@ -53,7 +53,7 @@ public class Camera3D : MonoBehaviour
 		LeftCamera.pixelRect = new Rect(0, 0, Screen.width / 2, Screen.height);
 		RightCamera.pixelRect = new Rect(Screen.width / 2, 0, Screen.width, Screen.height);
 
-		float aspect =  LeftCamera.pixelWidth / LeftCamera.pixelHeight * 2;
+		float aspect =  (float)LeftCamera.pixelWidth / LeftCamera.pixelHeight * 2;
 
 		LeftCamera.aspect = aspect;
 		RightCamera.aspect = aspect;

@@ -71,6 +71,7 @@ public class Global
 				
 			};
 			Advertisement.Show(null, so);
+			watchingAdvert = true;
 		}
 		
 		return watchingAdvert;

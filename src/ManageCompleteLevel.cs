@@ -56,7 +56,7 @@ public class ManageCompleteLevel : MonoBehaviour {
 
 		value += ((int)(time/60)).ToString();	
 		value += ":";
-		value += ((int)(time%60)).ToString();
+		value += ((int)(time%60)).ToString("00");
 		
 		return value;
 	}
