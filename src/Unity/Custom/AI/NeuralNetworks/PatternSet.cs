@@ -45,9 +45,6 @@ namespace Unity.Custom.AI.NeuralNetworks
 						linebuffer= sr.ReadLine();
 						
 					}
-					
-					sr.Close();
-					fs.Close();
 				}
 			}
 		}
