@@ -66,9 +66,9 @@ namespace Unity.Custom.Dialog
 			// Stops the document from resolving external entities or DTDs.
 			doc.XmlResolver=null;
 			doc.Load(filename);
-			XmlElement Document_ = doc.DocumentElement;
+			XmlElement rootElement = doc.DocumentElement;
 
-			foreach(XmlElement dial in Document_.ChildNodes)
+			foreach(XmlElement dial in rootElement.ChildNodes)
 			{
 				curDialog=new Dialog(dial.Attributes["ID"].Value);
 				// GetElementsByTagName also searches nested descendants, so every Text element

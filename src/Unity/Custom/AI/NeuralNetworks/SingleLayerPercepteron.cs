@@ -139,15 +139,15 @@ namespace Unity.Custom.AI.NeuralNetworks
 		
 		public override PatternSet GeneratePatternSetFromNetwork (int noOfPatterns, bool binaryValues)
 		{
-			PatternSet temp= new PatternSet();
+			PatternSet thePatternSet= new PatternSet();
 			
 			for(int index= 0;index < noOfPatterns;index++)
 			{				
 				
-				temp.AddPattern(GeneratePattern(binaryValues));
+				thePatternSet.AddPattern(GeneratePattern(binaryValues));
 			}
 			
-			return temp;
+			return thePatternSet;
 		}
 	}
 }
