@@ -18,15 +18,12 @@ public class PlayerInput : MonoBehaviour {
 
 	private float ApplyDeadZone(float value, float zone)
 	{
-
-		float _value = value;
-			
-		if (_value <  zone && _value > -zone)
+		if (value <  zone && value > -zone)
 		{
-			_value = 0;
+			value = 0;
 		}
 
-		return _value;
+		return value;
 	}
 	
 	// Update is called once per frame

@@ -35,7 +35,7 @@ namespace Unity.Custom.General
 				x ^= x >> 17;
 				x ^= x << 5;
 				long w = t+x;
-				result+=(double)w/4294967296.0/2147483648.0;
+				result+=w/4294967296.0/2147483648.0;
 			}
 			return result;
 		}

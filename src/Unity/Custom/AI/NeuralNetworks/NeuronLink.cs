@@ -76,9 +76,7 @@ namespace Unity.Custom.AI.NeuralNetworks
 		
 		public void LearnWeight(float error)
 		{
-			float change= 0;
-			
-			change= LearingConstant * error * connectedNeuronUnit.Activation;
+			float change= LearingConstant * error * connectedNeuronUnit.Activation;
 			
 			Weight+= change;	
 		}
