@@ -20,13 +20,13 @@ namespace Unity.Custom.AI.NeuralNetworks
 			}
 		}
 		
-		public static int ACTIVATION_MCP= 0;
+		public const int ACTIVATION_MCP= 0;
 		
-		public static int ACTIVATION_CUSTOM= 2;
+		public const int ACTIVATION_CUSTOM= 2;
 		
-		public static int ACTIVATION_STIGMOID= 1;
+		public const int ACTIVATION_STIGMOID= 1;
 		
-		public static int ACTIVATION_NONE= -1;
+		public const int ACTIVATION_NONE= -1;
 		
 		public float Error
 		{
@@ -238,10 +238,10 @@ namespace Unity.Custom.AI.NeuralNetworks
 			{
 				switch(activationFunction)
 				{
-				case -1:
+				case ACTIVATION_NONE:
 					result= GetWeightedLinksTotal();
 					break;
-				case 0:
+				case ACTIVATION_MCP:
 					if(GetWeightedLinksTotal() < Threshold)
 					{
 						result= 0;
@@ -251,18 +251,18 @@ namespace Unity.Custom.AI.NeuralNetworks
 						result= 1;
 					}
 					break;
-				case 1:
+				case ACTIVATION_STIGMOID:
 					result= 1f / (1f + (float) Math.Pow(Math.E, NEG(GetWeightedLinksTotal())));
 					break;
-				case 2:
+				case ACTIVATION_CUSTOM:
 					result= CustomActivationFunction(GetWeightedLinksTotal());
 					break;
 				}
-				#endregion
 			}
 			result= (float) Math.Round(result, 3);	
 			
 			return result;
 		}
+		#endregion
 	}
 }
